@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class DoneLaserBlinking : MonoBehaviour {
+    public float onTime, offTime;
+}

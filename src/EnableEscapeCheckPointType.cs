@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class EnableEscapeCheckPointType : MonoBehaviour {
+    public int CheckPointType;
+}

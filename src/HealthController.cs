@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class HealthController : MonoBehaviour {
+    public float health;
+    public int dropType, dropValue;
+}

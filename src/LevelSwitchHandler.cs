@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class LevelSwitchHandler : MonoBehaviour {
+    public bool isMoving;
+
+    public void startMovement() {
+        isMoving = true;
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A weapon offered at a discount; id is its gun number.
+/// </summary>
+public class WeaponInfo {
+    public long id;
+}
