@@ -51,9 +51,7 @@ public class MoveHeli : MonoBehaviour {
 			Vector3 newPos = new Vector3(mpX, 25, mpZ);
 			this.gameObject.transform.position = newPos;
 			angle += angleStep;
-			// The heading uses the world position, not the offset from origin, so it is only right
-			// when origin is at the world centre.
-			rotationAngle = Mathf.Atan2(this.transform.position.z, this.transform.position.x) * Mathf.Rad2Deg;
+			rotationAngle = Mathf.Atan2(this.transform.position.z - origin.transform.position.z, this.transform.position.x - origin.transform.position.x) * Mathf.Rad2Deg;
 			this.transform.localEulerAngles = new Vector3(0,-rotationAngle,0);
 
 		}

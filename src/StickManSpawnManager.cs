@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Builds a level from a StickManSpawnDef asset: escape and riot levels get enemies, cameras,
-/// snipers and lasers, while survival only gets the shared item and hint placement.
+/// snipers and lasers, while survival gets its enemies and the shared item and hint placement.
 /// </summary>
 public class StickManSpawnManager : MonoBehaviour {
 
@@ -107,6 +107,11 @@ public class StickManSpawnManager : MonoBehaviour {
         player.GetComponentInChildren<NavMeshAgent>().enabled = true;
     }
 
+    IEnumerator SurvivalSpawning() {
+        spawnEnemies(enemyPrefabs);
+        yield break;
+    }
+
     /// <summary>
     /// Copies level settings into Constants and the HUD, moves the player, and spawns each optional
     /// item only when the def gives a position for it.
@@ -203,8 +208,6 @@ public class StickManSpawnManager : MonoBehaviour {
             MyCard.transform.rotation = def.CardPosition.rotation;
         }
 
-        // The computer room, gas cylinder, time bomb and diamond are spawned only inside this
-        // block, so they appear only when TextOnWall is set.
         if (def.TextOnWall != null) {
             for (int i = 0; i < def.TextOnWall.Length; i++) {
                 GameObject TextMesh = (GameObject)Instantiate(TextMeshOnWall);
@@ -213,29 +216,29 @@ public class StickManSpawnManager : MonoBehaviour {
                 TextMesh.GetComponent<TextMesh>().text = def.TextOnWall[i].text;
                 TextMesh.GetComponent<TextMesh>().fontSize = def.TextOnWall[i].fontSize;
             }
-            if (def.ComputerRoomPos != null) {
-                GameObject compRoom = (GameObject)Instantiate(computerRoom);
-                compRoom.transform.position = def.ComputerRoomPos.position;
-                compRoom.transform.rotation = def.ComputerRoomPos.rotation;
-            }
-            if (def.GasCylinder != null) {
-                GameObject GasCylindr = (GameObject)Instantiate(GasCylinder);
-                GasCylindr.transform.position = def.GasCylinder.position;
-                GasCylindr.transform.rotation = def.GasCylinder.rotation;
-            }
+        }
+        if (def.ComputerRoomPos != null) {
+            GameObject compRoom = (GameObject)Instantiate(computerRoom);
+            compRoom.transform.position = def.ComputerRoomPos.position;
+            compRoom.transform.rotation = def.ComputerRoomPos.rotation;
+        }
+        if (def.GasCylinder != null) {
+            GameObject GasCylindr = (GameObject)Instantiate(GasCylinder);
+            GasCylindr.transform.position = def.GasCylinder.position;
+            GasCylindr.transform.rotation = def.GasCylinder.rotation;
+        }
 
-            if (def.TimeBomb != null) {
-                GameObject bmb = (GameObject)Instantiate(TimeBomb);
-                bmb.transform.position = def.TimeBomb.position;
-                bmb.transform.rotation = def.TimeBomb.rotation;
-            }
-            if (def.DiamondPosition != null) {
-                GameObject diamond = (GameObject)Instantiate(Diamond);
-                // The diamond is raised 1.2 units above its marker, e.g. a marker at y 0 puts the
-                // diamond at y 1.2.
-                diamond.transform.position = def.DiamondPosition.position + new Vector3(0, 1.2f, 0);
-                diamond.transform.rotation = def.DiamondPosition.rotation;
-            }
+        if (def.TimeBomb != null) {
+            GameObject bmb = (GameObject)Instantiate(TimeBomb);
+            bmb.transform.position = def.TimeBomb.position;
+            bmb.transform.rotation = def.TimeBomb.rotation;
+        }
+        if (def.DiamondPosition != null) {
+            GameObject diamond = (GameObject)Instantiate(Diamond);
+            // The diamond is raised 1.2 units above its marker, e.g. a marker at y 0 puts the
+            // diamond at y 1.2.
+            diamond.transform.position = def.DiamondPosition.position + new Vector3(0, 1.2f, 0);
+            diamond.transform.rotation = def.DiamondPosition.rotation;
         }
     }
     /// <summary>
