@@ -26,8 +26,8 @@ public static class Program {
         }
         Say("CCTV camera at " + Find("CCTV(Clone)").transform.position + ", sniper at " + Find("Sniper(Clone)").transform.position);
         GameObject laser = Find("Laser(Clone)"), invisible = Find("InvisibleLaser(Clone)");
-        Say("laser scale " + laser.transform.localScale + ", on " + laser.GetComponent<DoneLaserBlinking>().onTime + " s, off "
-            + laser.GetComponent<DoneLaserBlinking>().offTime + " s; invisible laser scale " + invisible.transform.localScale);
+        foreach (GameObject l in new[] { laser, invisible })
+            Say(l.name + " scale " + l.transform.localScale + ", on " + l.GetComponent<DoneLaserBlinking>().onTime + " s, off " + l.GetComponent<DoneLaserBlinking>().offTime + " s");
         Say("friend at " + Find("Friend(Clone)").transform.position + ", hammer at " + Find("Hammer(Clone)").transform.position
             + ", key at " + Find("Key(Clone)").transform.position);
         Say("hint active " + m.PopUpDes[0].IsAcTive + ": " + m.PopUpDes[0].desc + "; wall text " + Find("WallText(Clone)").GetComponent<TextMesh>().text);
@@ -76,16 +76,8 @@ public static class Program {
             + ", level moving " + level.GetComponent<LevelSwitchHandler>().isMoving + ", helicopter gone " + !heli);
 
         Say("Ship loadout");
-        PlayerPrefs.SetInt("SelectedGun", 2);
-        for (int i = 0; i < 3; i++) {
-            PlayerPrefs.SetInt("AirGunStability" + i, 100 + 50 * i);
-            PlayerPrefs.SetInt("AirGunZoom" + i, 3 + i);
-            PlayerPrefs.SetInt("AirGunCapacity" + i, 5 + i);
-        }
         foreach (bool promo in new[] { false, true }) {
-            Constants.retryWithPromoTank = promo;
-            Constants.discountedWeaponInfo = new WeaponInfo { id = 3 };
-            PlayerAttributesLoader loader = Scenes.ShipLoadout();
+            PlayerAttributesLoader loader = Scenes.ShipLoadout(promo);
             Time.PlayFrame(0.02f);
             GameObject ship = loader.Ships.First(s => s.activeSelf);
             Say("promo retry " + promo + ": " + ship.name + ", health " + ship.GetComponent<HealthController>().health

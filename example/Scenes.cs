@@ -63,6 +63,14 @@ public static class Scenes {
 
     static Transform Marker(float x, float z) { return Obj("Marker", "Untagged", x, 0, z).transform; }
 
+    static Transform Laser(float at, Vector3 scale, float onTime, float offTime) {
+        DoneLaserBlinking blink = Marker<DoneLaserBlinking>(at, at);
+        blink.transform.localScale = scale;
+        blink.onTime = onTime;
+        blink.offTime = offTime;
+        return blink.transform;
+    }
+
     /// <summary>The level scene that StickManSpawnManager runs in, with its prefabs.</summary>
     static StickManSpawnManager Level(Constants.GAME_MODE mode, int level) {
         NewScene();
@@ -84,6 +92,7 @@ public static class Scenes {
         m.LaserFence = Prefab("Laser");
         m.LaserFence.AddComponent<DoneLaserBlinking>();
         m.InvisibleLaserFence = Prefab("InvisibleLaser");
+        m.InvisibleLaserFence.AddComponent<DoneLaserBlinking>();
         m.Hammer = Prefab("Hammer");
         m.KeyPrefab = Prefab("Key");
         m.Diamond = Prefab("Diamond");
@@ -114,7 +123,7 @@ public static class Scenes {
 
     /// <summary>
     /// An escape level at LevelDetails_EscapePlan/Lvl&lt;level&gt;: an alert guard, an angry
-    /// prisoner and a patrolling guard, a CCTV camera, a sniper, two lasers, the friend, items, a hint and wall text.
+    /// prisoner and a patrolling guard, a CCTV camera, a sniper, two blinking lasers, the friend, items, a hint and wall text.
     /// </summary>
     public static StickManSpawnManager EscapeLevel(int level) {
         StickManSpawnManager m = Level(Constants.GAME_MODE.ESCAPE, level);
@@ -132,13 +141,8 @@ public static class Scenes {
         def.password = "4711";
         def.CameraPositions = new[] { Marker(5, 5) };
         def.SniperPositions = new[] { Marker(6, 6) };
-        def.LaserPositions = new[] { Marker(7, 7) };
-        def.LaserPositions[0].localScale = new Vector3(1, 3, 1);
-        DoneLaserBlinking blink = def.LaserPositions[0].gameObject.AddComponent<DoneLaserBlinking>();
-        blink.onTime = 1;
-        blink.offTime = 2;
-        def.InvisibleLaserPositions = new[] { Marker(8, 8) };
-        def.InvisibleLaserPositions[0].localScale = new Vector3(2, 2, 2);
+        def.LaserPositions = new[] { Laser(7, new Vector3(1, 3, 1), 1, 2) };
+        def.InvisibleLaserPositions = new[] { Laser(8, new Vector3(2, 2, 2), 0.5f, 1.5f) };
         def.friendPosition = Marker(3, 3);
         def.HammerPos = Marker(4, 4);
         def.Key = Marker(9, 9);
@@ -184,9 +188,20 @@ public static class Scenes {
         return heli;
     }
 
-    /// <summary>The ship loadout: three inactive ships, the HUD camera and both joysticks.</summary>
-    public static PlayerAttributesLoader ShipLoadout() {
+    /// <summary>
+    /// The ship loadout: a saved game with gun 2 and each ship's attributes, three inactive ships,
+    /// the HUD camera and both joysticks; a promo retry offers gun 3.
+    /// </summary>
+    public static PlayerAttributesLoader ShipLoadout(bool promo) {
         NewScene();
+        PlayerPrefs.SetInt("SelectedGun", 2);
+        for (int i = 0; i < 3; i++) {
+            PlayerPrefs.SetInt("AirGunStability" + i, 100 + 50 * i);
+            PlayerPrefs.SetInt("AirGunZoom" + i, 3 + i);
+            PlayerPrefs.SetInt("AirGunCapacity" + i, 5 + i);
+        }
+        Constants.retryWithPromoTank = promo;
+        Constants.discountedWeaponInfo = new WeaponInfo { id = 3 };
         PlayerAttributesLoader loader = Obj("Loader").AddComponent<PlayerAttributesLoader>();
         loader.Ships = new GameObject[3];
         for (int i = 0; i < 3; i++) {

@@ -30,8 +30,8 @@ public class JobTests {
         Assert.True(Enemies()[1].GetComponent<Animator>().GetBool("IsAngry"));
         Assert.Equal(2, Enemies()[2].GetComponent<EnemyPetrol>().points.Length);
         Assert.Equal("Player", Enemies()[0].GetComponent<AIController>().PrimaryTarget_Tag);
-        Assert.Equal(2, GameObject.Find("InvisibleLaser(Clone)").transform.localScale.x);
-        Assert.Equal(2, GameObject.Find("Laser(Clone)").GetComponent<DoneLaserBlinking>().offTime);
+        Assert.Equal(3, GameObject.Find("Laser(Clone)").transform.localScale.y);
+        Assert.Equal(1.5f, GameObject.Find("InvisibleLaser(Clone)").GetComponent<DoneLaserBlinking>().offTime);
         Assert.Equal("4711", GameObject.Find("WallText(Clone)").GetComponent<TextMesh>().text);
         Assert.Equal(9, GameObject.Find("Key(Clone)").transform.position.x);
         Assert.True(m.PopUpDes[0].PushTutorialHint);
@@ -91,13 +91,7 @@ public class JobTests {
     }
 
     internal static GameObject LoadShip(bool promo) {
-        PlayerPrefs.SetInt("SelectedGun", 2);
-        PlayerPrefs.SetInt("AirGunStability1", 150);
-        PlayerPrefs.SetInt("AirGunZoom1", 4);
-        PlayerPrefs.SetInt("AirGunCapacity1", 6);
-        Constants.retryWithPromoTank = promo;
-        Constants.discountedWeaponInfo = new WeaponInfo { id = 3 };
-        PlayerAttributesLoader loader = Scenes.ShipLoadout();
+        PlayerAttributesLoader loader = Scenes.ShipLoadout(promo);
         Time.PlayFrame(0.02f);
         return loader.Ships.Single(s => s.activeSelf);
     }

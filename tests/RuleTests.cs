@@ -29,11 +29,13 @@ public class RuleTests {
     }
 
     [Fact]
-    public void VisibleLaserTakesItsMarkerOnlyWithTheBlinkingComponent() {
+    public void WithoutBlinkingOnlyTheInvisibleLaserTakesItsMarkersScale() {
         StickManSpawnManager m = Scenes.EscapeLevel(3);
         m.LaserFence = Scenes.Prefab("PlainLaser");
+        m.InvisibleLaserFence = Scenes.Prefab("PlainInvisibleLaser");
         Time.PlayFrame(0.02f);
         Assert.Equal(1, GameObject.Find("PlainLaser(Clone)").transform.localScale.y);
+        Assert.Equal(2, GameObject.Find("PlainInvisibleLaser(Clone)").transform.localScale.y);
     }
 
     [Fact]
