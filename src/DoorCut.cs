@@ -23,9 +23,8 @@ public class DoorCut : MonoBehaviour
 			GameObject SparkEffect = Instantiate (Effect) as GameObject;
 			SparkEffect.transform.position = col.contacts [0].point;//for one 
 
-			// Plays the sound and lowers the cut count once; the flag clears only after the
-			// two-second release.
-			if (!is_sound_played) {
+			// Plays the sound and lowers the cut count once a door: only while its hinge holds.
+			if (!is_sound_played && gameObject.GetComponent<HingeJoint> ()) {
 				FileCutSound.Play ();
 				is_sound_played = true;
 				Constants.FileCutRemains--;

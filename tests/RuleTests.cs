@@ -59,7 +59,7 @@ public class RuleTests {
     }
 
     [Fact]
-    public void DoorCountsOneCutPerRelease() {
+    public void DoorCountsOneCutPerDoor() {
         DoorCut door = Scenes.Door();
         Time.PlayFrame(0.5f);
         GameObject file = GameObject.Find("File");
@@ -67,8 +67,10 @@ public class RuleTests {
         Scenes.Hit(door.gameObject, file, new Vector3(0, 1, 0));
         Assert.Equal(2, Constants.FileCutRemains);
         Scenes.Play(2, 0.5f);
+        AudioSource sound = GameObject.Find("FileCutSound").GetComponent<AudioSource>();
+        sound.Stop();
         Scenes.Hit(door.gameObject, file, new Vector3(0, 1, 0));
-        Scenes.Hit(door.gameObject, file, new Vector3(0, 1, 0));
-        Assert.Equal(1, Constants.FileCutRemains);
+        Assert.Equal(2, Constants.FileCutRemains);
+        Assert.False(sound.isPlaying);
     }
 }
