@@ -93,7 +93,8 @@ public static class Program {
         Say("sparks at " + Find("Fire_01(Clone)").transform.position + ", sound " + Find("FileCutSound").GetComponent<AudioSource>().isPlaying
             + ", cuts left " + Constants.FileCutRemains + ", tutorial hint shown " + Find("Tutorial").GetComponent<tutorialScripts>().fileHint.activeSelf + ", hinge " + (bool)door.GetComponent<HingeJoint>());
         Scenes.Play(2, 0.5f);
-        Say("door constraints after 2 s: " + door.GetComponent<Rigidbody>().constraints);
+        Scenes.Hit(door.gameObject, Find("File"), new Vector3(1, 2, 0));
+        Say("door constraints after 2 s: " + door.GetComponent<Rigidbody>().constraints + ", cuts left after another hit " + Constants.FileCutRemains);
 
         Say("Mine");
         MineItemScript mine = Scenes.Mine();
@@ -114,7 +115,7 @@ public static class Program {
         Time.PlayFrame(0.02f);
         gun.Shoot(Find("Target"));
         LineRenderer line = gun.GetComponent<LineRenderer>();
-        Say("particles " + gun.GetComponent<ParticleSystem>().isPlaying + ", line " + line.enabled + " from " + line.GetPosition(0) + " to " + line.GetPosition(1));
+        Say("particles " + gun.GetComponent<ParticleSystem>().isPlaying + ", light " + gun.GetComponent<Light>().enabled + ", sound " + gun.GetComponent<AudioSource>().isPlaying + ", line " + line.enabled + " from " + line.GetPosition(0) + " to " + line.GetPosition(1));
         Time.PlayFrame(0.02f);
         Say("after 0.02 s line " + line.enabled);
         Time.PlayFrame(0.02f);

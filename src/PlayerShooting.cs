@@ -64,6 +64,10 @@ public class PlayerShooting : MonoBehaviour {
         // Reset the timer.
         timer = 0f;
         
+        // Play the gun shot audio and enable the light.
+        gunAudio.Play ();
+        gunLight.enabled = true;
+        
         // Stop the particles from playing if they were, then start the particles.
         gunParticles.Stop ();
         gunParticles.Play ();
