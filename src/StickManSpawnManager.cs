@@ -210,11 +210,11 @@ public class StickManSpawnManager : MonoBehaviour {
 
         if (def.TextOnWall != null) {
             for (int i = 0; i < def.TextOnWall.Length; i++) {
-                GameObject TextMesh = (GameObject)Instantiate(TextMeshOnWall);
-                TextMesh.gameObject.transform.position = def.TextOnWall[i].gameObject.transform.position;
-                TextMesh.gameObject.transform.rotation = def.TextOnWall[i].gameObject.transform.rotation;
-                TextMesh.GetComponent<TextMesh>().text = def.TextOnWall[i].text;
-                TextMesh.GetComponent<TextMesh>().fontSize = def.TextOnWall[i].fontSize;
+                GameObject wallText = (GameObject)Instantiate(TextMeshOnWall);
+                wallText.transform.position = def.TextOnWall[i].gameObject.transform.position;
+                wallText.transform.rotation = def.TextOnWall[i].gameObject.transform.rotation;
+                wallText.GetComponent<TextMesh>().text = def.TextOnWall[i].text;
+                wallText.GetComponent<TextMesh>().fontSize = def.TextOnWall[i].fontSize;
             }
         }
         if (def.ComputerRoomPos != null) {
