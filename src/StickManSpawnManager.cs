@@ -131,7 +131,7 @@ public class StickManSpawnManager : MonoBehaviour {
         // least as long as def.PopUpDes.
         if (def.PopUpDes != null) {
             for (int i = 0; i < def.PopUpDes.Length; i++) {
-                PopUpDes[i].GetComponent<HintDesc>().IsAcTive = true;
+                PopUpDes[i].IsAcTive = true;
                 PopUpDes[i].gameObject.transform.position = def.PopUpDes[i].gameObject.transform.position;
                 PopUpDes[i].gameObject.transform.rotation = def.PopUpDes[i].gameObject.transform.rotation;
                 PopUpDes[i].desc = def.PopUpDes[i].desc;
@@ -295,7 +295,7 @@ public class StickManSpawnManager : MonoBehaviour {
                 // Scale and blink timings are copied only when the spawned fence has
                 // DoneLaserBlinking; the marker is then expected to carry it too.
                 if (laserObj.GetComponent<DoneLaserBlinking>() != null) {
-                    laserObj.transform.localScale = new Vector3(def.LaserPositions[i].localScale.x, def.LaserPositions[i].localScale.y, def.LaserPositions[i].localScale.z);
+                    laserObj.transform.localScale = def.LaserPositions[i].localScale;
                     laserObj.GetComponent<DoneLaserBlinking>().offTime = def.LaserPositions[i].GetComponent<DoneLaserBlinking>().offTime;
                     laserObj.GetComponent<DoneLaserBlinking>().onTime = def.LaserPositions[i].GetComponent<DoneLaserBlinking>().onTime;
                 }
@@ -308,7 +308,7 @@ public class StickManSpawnManager : MonoBehaviour {
                 GameObject laserObj = (GameObject)Instantiate(InvisibleLaserFence, def.InvisibleLaserPositions[i].position, def.InvisibleLaserPositions[i].rotation);
                 // Unlike visible fences, invisible fences always take the marker's scale, even
                 // when there is no blinking component.
-                laserObj.transform.localScale = new Vector3(def.InvisibleLaserPositions[i].localScale.x, def.InvisibleLaserPositions[i].localScale.y, def.InvisibleLaserPositions[i].localScale.z);
+                laserObj.transform.localScale = def.InvisibleLaserPositions[i].localScale;
                 if (laserObj.GetComponent<DoneLaserBlinking>() != null) {
                     laserObj.GetComponent<DoneLaserBlinking>().offTime = def.InvisibleLaserPositions[i].GetComponent<DoneLaserBlinking>().offTime;
                     laserObj.GetComponent<DoneLaserBlinking>().onTime = def.InvisibleLaserPositions[i].GetComponent<DoneLaserBlinking>().onTime;
