@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 
 /// <summary>
-/// Plays each job's scene on the stand-in engine and prints what the scripts did.
+/// Plays each script's scene on the stand-in engine and prints what the scripts did.
 /// </summary>
 public static class Program {
     static void Say(string line) { Console.WriteLine("> " + line); }

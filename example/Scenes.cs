@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Does Unity's part for each job: builds its scene in code, as the editor's scene and prefabs would
+/// Does Unity's part for each script: builds its scene in code, as the editor's scene and prefabs would
 /// hold it, ready for its first frame.
 /// </summary>
 public static class Scenes {

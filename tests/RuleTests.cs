@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules, branches and error paths that the jobs rest on.</summary>
+/// <summary>The rules, branches and error paths that the scripts' work rests on.</summary>
 public class RuleTests {
     [Theory]
     [InlineData("one two three", 7, "one two\nthree")]
@@ -13,7 +13,7 @@ public class RuleTests {
 
     [Fact]
     public void PromoRetryPicksTheDiscountedShip() {
-        Assert.Equal("Ship3", JobTests.LoadShip(true).name);
+        Assert.Equal("Ship3", ScriptTests.LoadShip(true).name);
         Constants.retryWithPromoTank = false;
     }
 
@@ -25,7 +25,7 @@ public class RuleTests {
         m.selectedLevel = 4;
         Time.PlayFrame(0.02f);
         Assert.Equal(4, Constants.Selected_Level);
-        Assert.Equal(3, JobTests.Enemies().Length);
+        Assert.Equal(3, ScriptTests.Enemies().Length);
     }
 
     [Fact]
@@ -43,7 +43,7 @@ public class RuleTests {
         Scenes.EscapeLevel(3);
         ((StickManSpawnDef)Resources.Load("LevelDetails_EscapePlan/Lvl3", typeof(StickManSpawnDef))).Target_Tag = "Friend";
         Time.PlayFrame(0.02f);
-        Assert.All(JobTests.Enemies(), e => Assert.Equal("Friend", e.GetComponent<AIController>().PrimaryTarget_Tag));
+        Assert.All(ScriptTests.Enemies(), e => Assert.Equal("Friend", e.GetComponent<AIController>().PrimaryTarget_Tag));
     }
 
     [Fact]

@@ -6,8 +6,8 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>One test a job, through the scripts as the example's scenes join them.</summary>
-public class JobTests {
+/// <summary>One test for each thing the scripts do, through the scripts as the example's scenes join them.</summary>
+public class ScriptTests {
     internal static string Log(Action act) {
         TextWriter console = Console.Out;
         StringWriter log = new StringWriter();
